@@ -1,0 +1,6 @@
+public enum MyOptionStatesEnum {
+	NONSELECTED,
+	SELECTED,
+	HINT_SHOW_LETTER,
+	HINT_REMOVE_LETTER
+}
