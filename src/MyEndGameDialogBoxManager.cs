@@ -36,11 +36,11 @@ public class MyEndGameDialogBoxManager : MonoBehaviour {
 	}
 	
 	
-	/// <summary>
-	/// Unlike the other dialogs, clickDisabled is not checked here, so repeated clicks each call
-	/// GoBack and the delegate.
-	/// </summary>
 	public void NextButtonOnClick(GameObject go) {
+		if (clickDisabled) {
+			return;
+		}
+
 		clickDisabled = true;
 
 		GameObject.Find("SoundManager").GetComponent<MySoundManager>().PlaySoundClick();

@@ -356,7 +356,7 @@ public class MyPlayScreenManager : MonoBehaviour {
         int numberOfSolvedStages = MyDatabaseManager.GetNumberOfSolvedStagesFromDB(QuestionManager.category);
 
         if(numberOfSolvedStages >= numberOfStages && !QuestionManager.VerifyIfSolvedGameFromDB()){ //Category Finished
-            ShowEndGameDialogBox();
+            ShowEndCategoryDialogBox();
         } else { //move to next Stage
             GameObject.Find("GameManager").GetComponent<MyScreensLoader>().OpenSpecificScreen(MyScreensEnum.ChooseStageScreen);
         }
