@@ -65,31 +65,23 @@ namespace UnityEngine {
 		public void SetActive(bool value) {
 			bool wasActive = activeInHierarchy;
 			active = value;
-			if (!wasActive && activeInHierarchy) {
-				Enable();
-			} else if (wasActive && !activeInHierarchy) {
-				Disable();
+			if (wasActive != activeInHierarchy) {
+				Propagate(!wasActive);
 			}
 		}
 
-		private void Enable() {
+		/// <summary>Enables (Awake once, then OnEnable) or disables this object and its active children.</summary>
+		private void Propagate(bool enable) {
 			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList()) {
-				behaviour.Enable();
-			}
-			foreach (Transform child in transform.children.ToList()) {
-				if (child.gameObject.active) {
-					child.gameObject.Enable();
+				if (enable) {
+					behaviour.Enable();
+				} else {
+					behaviour.Disable();
 				}
 			}
-		}
-
-		private void Disable() {
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList()) {
-				behaviour.Disable();
-			}
 			foreach (Transform child in transform.children.ToList()) {
 				if (child.gameObject.active) {
-					child.gameObject.Disable();
+					child.gameObject.Propagate(enable);
 				}
 			}
 		}

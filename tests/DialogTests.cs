@@ -88,6 +88,9 @@ public class DialogTests : GameTest {
 		Assert.Equal("450", Play.CoinLabel.text);
 		Assert.True(IsOpen(MyScreensEnum.EndGameDialogBox));
 		Assert.False(IsOpen(MyScreensEnum.EndCategoryDialogBox));
+		Loader.OpenDialogBox(MyScreensEnum.EndCategoryDialogBox);
+		Assert.Equal("0", Label(MyScreensEnum.EndCategoryDialogBox, "LabelCoin"));
+		Assert.Equal(450, MyPlayerPrefsManager.loadCoin());
 	}
 
 	[Fact]

@@ -11,13 +11,20 @@ using Xunit;
 /// Starts the game as the example does, with the example's scene, in a fresh data folder, and
 /// reaches into that scene.
 /// </summary>
-public abstract class GameTest {
+public abstract class GameTest : IDisposable {
 	protected readonly StringWriter output = new StringWriter();
 
 	protected GameTest() {
 		EngineHost.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
 		Console.SetOut(output);
+	}
+
+	public void Dispose() {
+		EngineHost.Reset();
+		if (Directory.Exists(Application.persistentDataPath)) {
+			Directory.Delete(Application.persistentDataPath, true);
+		}
 	}
 
 	/// <summary>Builds the scene and runs the first frame, which opens the play screen.</summary>

@@ -53,6 +53,7 @@ public class PlayScreenTests : GameTest {
 		Assert.True(Play.QuestionImage3Check.activeSelf);
 		Click(Play.QuestionImage3Frame);
 		Assert.False(Play.QuestionImage3Check.activeSelf);
+		Assert.Equal(3, Count("Sound: click"));
 	}
 
 	[Fact]
