@@ -10,7 +10,7 @@ public class ServiceTests : GameTest {
 		StartGame();
 		GameObject.Find("GameManager").GetComponent<MyFacebookManager>().FacebookAppShareForFree();
 		Assert.Equal(new Uri(MyGameConstants.APP_WEB_URL), FB.LastShare.link);
-		Assert.Equal("Guess 4 Pics 1 Wrong", FB.LastShare.title);
+		Assert.Equal(MyGameConstants.APP_NAME_DEFAULT, FB.LastShare.title);
 		Assert.Equal("Four pictures: find the one that does not belong!", FB.LastShare.description);
 		Assert.Contains("ShareLink success!", output.ToString());
 	}
