@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,17 @@ public abstract class GameTest : IDisposable {
 		MyPlayerPrefsManager.saveHeart(hearts);
 		PlayerPrefs.SetString("lastFreeHeartDateTime1",
 			DateTime.Now.AddSeconds(-secondsAgo).ToString("MM-dd-yy HH:mm:ss", CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>
+	/// Waits for the wall clock's next second: the game counts heart time in whole seconds of
+	/// DateTime.Now, so a save and a read that straddle a second would be one second apart.
+	/// </summary>
+	protected static void AtNextSecond() {
+		int second = DateTime.Now.Second;
+		while (DateTime.Now.Second == second) {
+			Thread.Sleep(1);
+		}
 	}
 
 	protected static GameObject Screen(MyScreensEnum screen) {

@@ -79,6 +79,7 @@ public class PlayScreenTests : GameTest {
 	[Fact]
 	public void WrongPictureCostsAHeartAndStartsTheCountdown() {
 		StartGame();
+		AtNextSecond();
 		Answer(1);
 		Assert.True(IsOpen(MyScreensEnum.WrongAnswerDialogBox));
 		Assert.Equal("4", Play.HeartCountLabel.text);
@@ -88,6 +89,7 @@ public class PlayScreenTests : GameTest {
 
 	[Fact]
 	public void CountdownAddsAHeartEvery599SecondsUpToFive() {
+		AtNextSecond();
 		Player(0, 3);
 		StartGame();
 		EngineHost.Wait(600);
