@@ -72,8 +72,8 @@ public class MyFlurryManager : MonoBehaviour {
 	}
 	
 	public void PlayVideo() {
-		// Video has no visibility guard, so each received event displays it and awards coins
-		// again.
+		// Video has no visibility guard, so each received event displays it again; coins are given
+		// only when it completes.
 		FlurryAds.fetchAdsForSpace(MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen);
 	}
 	
@@ -138,13 +138,14 @@ public class MyFlurryManager : MonoBehaviour {
 			}
 		} else if (adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO)) {
 			FlurryAds.displayAd(MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen, (long)1000);
-			// Coins are given as soon as the video is displayed, not when it completes.
-			VideoAdManager.giveCoinsForPlayingVideo();
 		}
 	}
 	
 	void onVideoCompletedEvent(string adSpace) {
 		FlurryAds.removeAd(adSpace);
+		if (adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO)) {
+			VideoAdManager.giveCoinsForPlayingVideo();
+		}
 		Debug.Log("My Flurry onVideoCompletedEvent: " + adSpace);
 	}
 	

@@ -63,10 +63,10 @@ public class MyPlayerPrefsManager {
      }
  
     public static void saveLastFreeHeartDateTime() {
-        // The same format string must be used here and in secondsFromLastFreeEnergy, or ParseExact
-        // will fail. The format keeps only two year digits and no time zone.
+        // The same format and culture must be used here and in secondsFromLastFreeEnergy, or
+        // ParseExact will fail. The format keeps only two year digits and no time zone.
         string format = "MM-dd-yy HH:mm:ss";
-        string dtString = DateTime.Now.ToString(format);
+        string dtString = DateTime.Now.ToString(format, CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("lastFreeHeartDateTime1", dtString);
     }
 
@@ -96,7 +96,7 @@ public class MyPlayerPrefsManager {
 
             String dtString;
             DateTime dtNow = DateTime.Now;       
-            dtString = dtNow.ToString(format);
+            dtString = dtNow.ToString(format, CultureInfo.InvariantCulture);
             // Now is formatted and parsed again so it has the same whole-second precision as the
             // stored time.
             dtA = DateTime.ParseExact(dtString, format, CultureInfo.InvariantCulture);

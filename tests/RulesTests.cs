@@ -63,6 +63,14 @@ public class RulesTests : GameTest {
 		PlayerPrefs.SetString("lastFreeHeartDateTime1",
 			DateTime.Now.AddSeconds(-1800).ToString("MM-dd-yy HH:mm:ss", CultureInfo.InvariantCulture));
 		Assert.InRange(MyPlayerPrefsManager.secondsFromLastFreeEnergy(), 1799, 1801);
+		CultureInfo system = CultureInfo.CurrentCulture, device = (CultureInfo)system.Clone();
+		device.DateTimeFormat.TimeSeparator = ".";
+		CultureInfo.CurrentCulture = device;
+		Assert.InRange(MyPlayerPrefsManager.secondsFromLastFreeEnergy(), 1799, 1801);
+		MyPlayerPrefsManager.saveLastFreeHeartDateTime();
+		CultureInfo.CurrentCulture = system;
+		DateTime.ParseExact(MyPlayerPrefsManager.loadLastFreeHeartDateTime(), "MM-dd-yy HH:mm:ss",
+			CultureInfo.InvariantCulture);
 	}
 
 	[Theory]

@@ -30,7 +30,7 @@ public class ServiceTests : GameTest {
 	}
 
 	[Fact]
-	public void FlurryShowsAReceivedBannerOnceAndPaysForAReceivedVideo() {
+	public void FlurryShowsAReceivedBannerOnceAndPaysForACompletedVideoOnce() {
 		Player(10, 5);
 		StartGame();
 		GameObject.Find("GameManager").GetComponent<MyFlurryManager>().ShowBanner(MyBannerSizeEnum.Banner);
@@ -38,6 +38,9 @@ public class ServiceTests : GameTest {
 		FlurryAndroidManager.spaceDidReceiveAdEvent(MyGameConstants.FLURRY_ID_BANNER);
 		Assert.Equal(1, Count("Flurry display: " + MyGameConstants.FLURRY_ID_BANNER));
 		FlurryAndroidManager.spaceDidReceiveAdEvent(MyGameConstants.FLURRY_ID_VIDEO);
+		FlurryAndroidManager.spaceDidReceiveAdEvent(MyGameConstants.FLURRY_ID_VIDEO);
+		Assert.Equal(10, MyPlayerPrefsManager.loadCoin());
+		FlurryAndroidManager.onVideoCompletedEvent(MyGameConstants.FLURRY_ID_VIDEO);
 		Assert.Equal(10 + MyGameConstants.COIN_WATCH_VIDEO, MyPlayerPrefsManager.loadCoin());
 	}
 }
