@@ -33,7 +33,7 @@ public class MyPlayScreenManager : MonoBehaviour {
     /// <summary>
     /// Seconds left until the next free heart. 599 shows as "[9:59]".
     /// </summary>
-    private int heartTimeCountVar = (60*10) - 1;
+    private int heartTimeCountVar = MyGameConstants.HEART_RECHARGE_TIME_IN_SECONDS;
     
     
     public void restartTimerTask() {
@@ -51,10 +51,10 @@ public class MyPlayScreenManager : MonoBehaviour {
             int newEnergy = MyPlayerPrefsManager.loadHeart() + 1;
             MyPlayerPrefsManager.saveHeart(newEnergy);
             MyPlayerPrefsManager.saveLastFreeHeartDateTime();
-            heartTimeCountVar = (60*10) - 1;
+            heartTimeCountVar = MyGameConstants.HEART_RECHARGE_TIME_IN_SECONDS;
             // Stops counting once the fifth heart is granted, so hearts never rise above five
             // through the timer.
-            if (newEnergy >= 5) {
+            if (newEnergy >= MyGameConstants.MAX_HEART) {
                 CancelInvoke();
             }
             RefreshHeartLabel();
@@ -66,15 +66,15 @@ public class MyPlayScreenManager : MonoBehaviour {
     private void RefreshHeartLabel() {
         int currentEnergy = MyPlayerPrefsManager.loadHeart();
         HeartCountLabel.text = currentEnergy.ToString();
-        if (currentEnergy >= 5) {
-            HeartTimeLabel.text = "[MAX]";
+        if (currentEnergy >= MyGameConstants.MAX_HEART) {
+            HeartTimeLabel.text = MyGameConstants.MAX_HEART_TEXT;
         }
     }
 
     public void StopTimerAndSetMaxText() {
         CancelInvoke();
         HeartCountLabel.text = MyPlayerPrefsManager.loadHeart().ToString();
-        HeartTimeLabel.text = "[MAX]";
+        HeartTimeLabel.text = MyGameConstants.MAX_HEART_TEXT;
     }
 
     public void SetTimer() {
@@ -83,20 +83,20 @@ public class MyPlayScreenManager : MonoBehaviour {
         long seconds = MyPlayerPrefsManager.secondsFromLastFreeEnergy();
         int timesEnergySpent;
         try {
-            timesEnergySpent = (int)(seconds / ((60*10) - 1));
+            timesEnergySpent = (int)(seconds / MyGameConstants.HEART_RECHARGE_TIME_IN_SECONDS);
         } catch (System.Exception) {
             // Any failure in the division or cast is treated as five hearts owed, which fills the
             // player up to the cap.
-            timesEnergySpent = 5;
+            timesEnergySpent = MyGameConstants.MAX_HEART;
         }
         int currentEnergy = MyPlayerPrefsManager.loadHeart();
 
         if (timesEnergySpent >= 1) {
             // Above five hearts, the count is kept as it is but the refill time is still reset.
-            if (currentEnergy <= 5) {
+            if (currentEnergy <= MyGameConstants.MAX_HEART) {
                 int soma = timesEnergySpent + currentEnergy;
-                if (soma >= 5) {
-                    currentEnergy = 5;
+                if (soma >= MyGameConstants.MAX_HEART) {
+                    currentEnergy = MyGameConstants.MAX_HEART;
                 } else {
                     currentEnergy += timesEnergySpent;
                 }
@@ -109,10 +109,10 @@ public class MyPlayScreenManager : MonoBehaviour {
         }
 
         // At five or more hearts no timer starts and any countdown already running keeps going.
-        if (currentEnergy < 5) {
+        if (currentEnergy < MyGameConstants.MAX_HEART) {
             // Continues the countdown where the elapsed time left it. With 1800 s elapsed and
             // nothing owed, 1800 % 599 = 3, so 596 s remain.
-            heartTimeCountVar = ((60*10) - 1) - (int)(seconds % ((60*10) - 1));
+            heartTimeCountVar = MyGameConstants.HEART_RECHARGE_TIME_IN_SECONDS - (int)(seconds % MyGameConstants.HEART_RECHARGE_TIME_IN_SECONDS);
             CancelInvoke();
             restartTimerTask();
         }
@@ -176,7 +176,7 @@ public class MyPlayScreenManager : MonoBehaviour {
         } else {
             // Losing the first heart from full starts a fresh refill period. Below five the period
             // already running is kept.
-            if (heart == 5) {
+            if (heart == MyGameConstants.MAX_HEART) {
                 MyPlayerPrefsManager.saveLastFreeHeartDateTime();
             }
             MyPlayerPrefsManager.saveHeart(heart - 1);
