@@ -40,7 +40,6 @@ public class MyEndLevelDialogBoxManager : MonoBehaviour {
 
 		//Present the "answer save" data
 		LabelAnswer.text = QuestionManager.answertext;
-		int Stage = MyPlayerPrefsManager.loadStageToPlay();
 		string ImagePath;
 		string Prefix; 
 		string Root;

@@ -128,16 +128,16 @@ public class MyFlurryManager : MonoBehaviour {
 		if (adSpace.Equals(MyGameConstants.FLURRY_ID_BANNER)) {
 			if (!isBannerVisible) {
 				// The last argument is the timeout in milliseconds passed to the plugin.
-				FlurryAds.displayAd(MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.BannerTop, (long)1000);
+				FlurryAds.displayAd(MyGameConstants.FLURRY_ID_BANNER, FlurryAdPlacement.BannerTop, 1000);
 				isBannerVisible = true;
 			}
 		} else if (adSpace.Equals(MyGameConstants.FLURRY_ID_INTERSTITIAL)) {
 			if (!isInterstitialVisible) {
-				FlurryAds.displayAd(MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.FullScreen, (long)1000);
+				FlurryAds.displayAd(MyGameConstants.FLURRY_ID_INTERSTITIAL, FlurryAdPlacement.FullScreen, 1000);
 				isInterstitialVisible = true;
 			}
 		} else if (adSpace.Equals(MyGameConstants.FLURRY_ID_VIDEO)) {
-			FlurryAds.displayAd(MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen, (long)1000);
+			FlurryAds.displayAd(MyGameConstants.FLURRY_ID_VIDEO, FlurryAdPlacement.FullScreen, 1000);
 		}
 	}
 	

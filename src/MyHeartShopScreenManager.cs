@@ -88,7 +88,7 @@ public class MyHeartShopScreenManager : MonoBehaviour {
 			// The text and callback are set on the dialog before it is opened, and the shop screen
 			// has already gone back at this point.
 			dlg.MessageText = Localization.Get("NoCoin");
-			dlg.dialogBoxDelegate = new MyMessageDialogBoxManager.DialogBoxResultDelegate(ShowCoinShop);
+			dlg.dialogBoxDelegate = ShowCoinShop;
 			GameObject.Find("GameManager").GetComponent<MyScreensLoader>().OpenDialogBox(MyScreensEnum.MessageDialogBox);
 
 

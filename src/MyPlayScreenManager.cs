@@ -289,7 +289,6 @@ public class MyPlayScreenManager : MonoBehaviour {
         QuestionImage2Check.SetActive(false);
         QuestionImage3Check.SetActive(false);
         QuestionImage4Check.SetActive(false);
-        int stage = MyPlayerPrefsManager.loadStageToPlay();
         string imagetoLoadFolder = "Textures/";
         // Each image path is "Textures/img" + the question's image + "_1" to "_4", loaded from
         // Resources. A missing texture leaves the frame blank.
